@@ -31,9 +31,9 @@ public class MiniTankAI : MonoBehaviour {
 	// Update is called once per frame
 	public	virtual void Update () 
 	{
-		// While the flag is 1, each frame schedules one more reset five seconds later. The attack
+		// While the flag is 1, one reset is scheduled five seconds later. The attack
 		// branch below is skipped until the flag is cleared.
-		if(PlayerPrefs.GetInt("tankbloodtexture")==1)
+		if(PlayerPrefs.GetInt("tankbloodtexture")==1 && !IsInvoking("tankblood"))
 			Invoke("tankblood",5);
 		if(!(SPlayerRotation.isPause)) 
 		{

@@ -215,12 +215,17 @@ namespace UnityEngine
 	// What the host calls to run the game, as Unity's player loop does.
 	public static class PlayerLoop
 	{
-		static readonly List<(float due, MonoBehaviour owner, Action act)> timers = new List<(float due, MonoBehaviour owner, Action act)>();
+		static readonly List<(float due, MonoBehaviour owner, string name, Action act)> timers = new List<(float due, MonoBehaviour owner, string name, Action act)>();
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
-		internal static void After(float delay, MonoBehaviour owner, Action act)
+		internal static void After(float delay, MonoBehaviour owner, Action act, string name = null)
 		{
-			timers.Add((Time.time + delay, owner, act));
+			timers.Add((Time.time + delay, owner, name, act));
+		}
+
+		internal static bool Waiting(MonoBehaviour owner, string name)
+		{
+			return timers.Any(t => t.owner == owner && t.name == name);
 		}
 
 		// One frame: Start once on each new behaviour, Update, the due Invokes, OnGUI; then time moves on.

@@ -99,7 +99,12 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time)
 		{
-			PlayerLoop.After(time, this, () => Call(methodName));
+			PlayerLoop.After(time, this, () => Call(methodName), methodName);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return PlayerLoop.Waiting(this, methodName);
 		}
 
 		public void StartCoroutine(IEnumerator routine)
