@@ -88,7 +88,6 @@ public class Menu : MonoBehaviour {
 	{
 		// Update decides where Escape goes: from the level picker it returns to the main menu,
 		// otherwise it toggles the quit prompt.
-		bool trueorfalse = true;
 		// A stored flag of 1 reopens the level picker. Escape clears the flag to 0 first, or it
 		// would reopen the picker on every frame.
 		if (PlayerPrefs.GetInt ("returnfrommenu") == 1) {
@@ -100,7 +99,7 @@ public class Menu : MonoBehaviour {
 			// never toggles isQuit while the level picker is shown.
 			if(!chkforlevel)
 				isQuit=!isQuit;
-			if(chkforlevel==trueorfalse)
+			if(chkforlevel)
 			{
 				PlayerPrefs.SetInt("returnfrommenu",0);
 				chkforlevel=false;
