@@ -44,11 +44,11 @@ public class MiniTankAI : MonoBehaviour {
 				// on frame rate. For example, 60 fps gives 150 health per second.
 				PlayerProperties.playerHealth -=2.5f;
 
-				Vector3 playerObject = GameObject.Find("Player").transform.position;
+				Vector3 playerPosition = GameObject.Find("Player").transform.position;
 				// LookRotation uses the direction from the player to the tank, not from the tank
 				// to the player. X is then fixed at 270 and Z at 0, so the tank model only turns
 				// around Y.
-				Vector3 targetRotation=Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.position-playerObject), 2* Time.deltaTime).eulerAngles;
+				Vector3 targetRotation=Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.position-playerPosition), 2* Time.deltaTime).eulerAngles;
 							targetRotation.x=270;
 							targetRotation.z=0;
 				transform.rotation=Quaternion.Euler(targetRotation);
