@@ -7,7 +7,6 @@ using System;
 /// and a quit prompt that isQuit toggles.
 /// </summary>
 [System.Serializable]
-// Class start
 public class Menu : MonoBehaviour {
 
 	// Private variables

@@ -6,7 +6,6 @@ using System;
 /// fires bursts of 15 bullets with a 3-second pause between bursts.
 /// </summary>
 [System.Serializable]
-// Class start
 public class MiniTankAI : MonoBehaviour {
 
 	public Transform bullet;

@@ -6,7 +6,6 @@ using System.Collections;
 /// Escape.
 /// </summary>
 [System.Serializable]
-// Class start
 public class PlayButton : MonoBehaviour {
 
 	private Texture missionBtn,musicOnText, musicOffText, texShare, texApp , texSoundOn , texSoundOff, texQuit, texTryMe, texDialogue, texCancel, texHelp;
